@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty serializable type.
+/// </summary>
+[System.Serializable]
+public class Behave {
+}

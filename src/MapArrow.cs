@@ -1,0 +1,31 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+[AddComponentMenu("MiniMap/Map arrow")]
+public class MapArrow : MonoBehaviour
+{
+    RectTransform _arrowRect;
+
+    public RectTransform ArrowRect
+    {
+        get
+        {
+            if (!_arrowRect)
+            {
+                _arrowRect = GetComponent<RectTransform>();
+                if (!_arrowRect)
+                {
+                    Debug.LogError("RectTransform not found. MapArrow script must by attached to an Image.");
+                }
+            }
+            return _arrowRect;
+        }
+    }
+    /// <summary>
+    /// Sets the world rotation, so any rotation on the parent does not add to quat.
+    /// </summary>
+    public void rotate(Quaternion quat)
+    {
+        ArrowRect.rotation = quat;
+    }
+}
