@@ -25,7 +25,7 @@ public class CrashPopUP : MonoBehaviour
 
 				void Start ()
 				{
-					
+								IsVideoAdsAvailable ();
 				}
 
 				void IsVideoAdsAvailable ()
