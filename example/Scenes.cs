@@ -121,6 +121,9 @@ public static class Scenes
         for (int i = 0; i < 20; i++)
         {
             Button level = Btn("Level" + (i + 1), scroller.ContentList[i / 4]);
+            // Laid out locked: CheckToUpdateLevelsUnlock locks only the first ten and unlocks up to the saved count.
+            level.interactable = false;
+            level.GetComponent<Image>().sprite = levels.LevelImgList[3];
             levels.levelList[i] = level.gameObject;
             GameObject[] stars = new GameObject[3];
             for (int s = 0; s < 3; s++) stars[s] = Pic("Star" + (s + 1), level.transform, false).gameObject;

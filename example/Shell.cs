@@ -85,7 +85,8 @@ public static class Shell
         object[] args = argCount == 0 ? null : new[] { Convert(arg, method.GetParameters()[0].ParameterType) };
         try
         {
-            method.Invoke(component, args);
+            object result = method.Invoke(component, args);
+            if (method.ReturnType != typeof(void)) output.WriteLine("= " + System.Convert.ToString(result, CultureInfo.InvariantCulture));
         }
         catch (TargetInvocationException e)
         {
@@ -110,6 +111,7 @@ public static class Shell
     {
         if (type == typeof(bool)) return bool.Parse(arg);
         if (type.IsEnum) return Enum.Parse(type, arg, true);
+        if (type == typeof(Quaternion)) { float[] e = arg.Split(' ').Select(Number).ToArray(); return Quaternion.Euler(e[0], e[1], e[2]); }
         return System.Convert.ChangeType(arg, type, CultureInfo.InvariantCulture);
     }
 

@@ -107,7 +107,11 @@ public class IntegrationManager : MonoBehaviour
         {
             StatusTextChange(productID + (paid ? " purchased" : " purchase failed"));
             if (paid && productID == "UnlimitedEnergy")
+            {
                 PlayerPrefs.SetInt("UnlimitedEnergy", 1);
+                // With the key set, LevelSelection plays only above 20 energy and VehicleSelection above 10.
+                PlayerPrefs.SetFloat("Energy", 100);
+            }
         });
     }
 }

@@ -212,9 +212,9 @@ public class UIManager : MonoBehaviour
         soundController.GameOverSound();
 
         vehicleCamera.CameraSwitch();
-        // Stored flag is set back to 0 while the static is set true, so Start's check on a restart
+        // Stored flag is set to 1 while the static is set true, so Start's check on a restart
         // keeps the static true.
-        PlayerPrefs.SetInt("isPlayerDieOnce",0);
+        PlayerPrefs.SetInt("isPlayerDieOnce",1);
         isPlayerDieOnce = true;
     }
 

@@ -216,7 +216,7 @@ namespace UnityEngine
             objects.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components)
                    .Where(c => type.IsInstanceOfType(c) && !c.destroyed).ToList();
 
-        static IEnumerable<MonoBehaviour> Live() =>
+        internal static IEnumerable<MonoBehaviour> Live() =>
             objects.ToArray().Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components.ToArray()).OfType<MonoBehaviour>();
 
         internal static MethodInfo FindMethod(Type type, string name)

@@ -57,7 +57,12 @@ namespace UnityEngine
         public static void LoadLevel(string name) => SceneManagement.SceneManager.LoadScene(name);
         public static void LoadLevel(int index) => SceneManagement.SceneManager.LoadScene(index);
         public static void OpenURL(string url) => Debug.Log("OpenURL: " + url);
-        public static void Quit() { Debug.Log("Application.Quit"); EngineHost.QuitRequested = true; }
+        public static void Quit()
+        {
+            Debug.Log("Application.Quit");
+            foreach (var m in Engine.Live().ToList()) Engine.Send(m, "OnApplicationQuit");
+            EngineHost.QuitRequested = true;
+        }
     }
 
     public static class Resources
@@ -122,7 +127,7 @@ namespace UnityEngine
             PlayerPrefs.values.Clear();
             AudioListener.volume = 1; AudioListener.pause = false;
             Heyzap.HZIncentivizedAd.SetAvailable(false);
-            AndroidInAppPurchaseManager.Client.SetPaying(false);
+            AndroidInAppPurchaseManager.Client = new AndroidInAppPurchaseManager();
             QuitRequested = false;
             Errors.Clear();
             Engine.LoadNow(firstScene);

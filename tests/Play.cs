@@ -38,16 +38,15 @@ static class Play
 
     public static T Find<T>() where T : UnityEngine.Object => UnityEngine.Object.FindObjectOfType<T>();
 
+    // The game's static fields as a new process has them, read before any run changes them.
+    static readonly (FieldInfo field, object value)[] initialStatics = typeof(UIController).Assembly.GetTypes()
+        .Where(t => !t.ContainsGenericParameters).Append(typeof(Singleton<GameController>))
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).Select(f => (f, f.GetValue(null))).ToArray();
+
     static void ResetGameStatics()
     {
-        var types = typeof(UIController).Assembly.GetTypes().Where(t => !t.ContainsGenericParameters)
-            .Append(typeof(Singleton<GameController>));
-        foreach (Type type in types)
-        {
-            foreach (FieldInfo f in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                if (!f.IsLiteral && !f.IsInitOnly)
-                    f.SetValue(null, f.FieldType.IsValueType ? Activator.CreateInstance(f.FieldType) : null);
-            type.TypeInitializer?.Invoke(null, null);
-        }
+        foreach (var (field, value) in initialStatics)
+            field.SetValue(null, value);
     }
 }
