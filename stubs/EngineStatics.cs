@@ -14,7 +14,7 @@ namespace UnityEngine
     }
 
     public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-    public enum KeyCode { None, Space, Escape, Return }
+    public enum KeyCode { None, Space }
 
     public struct Touch
     {
@@ -107,7 +107,6 @@ namespace UnityEngine
     {
         public const float FrameTime = 1f / 30f;
         public static bool QuitRequested { get; internal set; }
-        public static List<string> Errors { get; } = new List<string>();
         public static IEnumerable<KeyValuePair<string, object>> Prefs => PlayerPrefs.values.OrderBy(p => p.Key);
 
         /// <summary>Scenes take build indexes in the order they are registered.</summary>
@@ -129,7 +128,6 @@ namespace UnityEngine
             Heyzap.HZIncentivizedAd.SetAvailable(false);
             AndroidInAppPurchaseManager.Client = new AndroidInAppPurchaseManager();
             QuitRequested = false;
-            Errors.Clear();
             Engine.LoadNow(firstScene);
             Frame();
         }
@@ -147,7 +145,6 @@ namespace UnityEngine
         internal static void LogException(Exception e, MonoBehaviour target, string method)
         {
             string line = $"Exception in {target.GetType().Name}.{method}: {e.GetType().Name}: {e.Message}";
-            Errors.Add(line);
             Console.WriteLine(line);
             Console.WriteLine(e.StackTrace?.Split('\n').FirstOrDefault()?.Trim());
         }

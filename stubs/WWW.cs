@@ -13,7 +13,6 @@ namespace UnityEngine
 
         public byte[] bytes { get; private set; } = new byte[0];
         public string error { get; private set; }
-        public bool isDone { get; private set; }
         public string text { get { return Encoding.UTF8.GetString(bytes); } }
 
         public WWW(string url)
@@ -30,7 +29,6 @@ namespace UnityEngine
             {
                 error = e.Message;
             }
-            isDone = true;
         }
 
         // Takes the size from the PNG header (IHDR width and height, big-endian, bytes 16..23);
