@@ -440,6 +440,7 @@ public static class Scenes
         MouseLooking look = fps.AddComponent<MouseLooking>();
         look.root = Obj("Pitch", fps.transform).transform;
         look.tex = new Texture2D(1, 1);
+        look.sensitivityX = 1f / 30;
         mp.startManger = new Message_Popup.StartCameraManager { FollowObject = rig, Offset = new Vector3(0, 3, -6), ObjectToEnable = introSpot };
 
         PlayerController pc = player.AddComponent<PlayerController>();
@@ -485,7 +486,7 @@ public static class Scenes
         Trigger("Rocks2", null, new Vector3(15, 0, 14), 2).tag = "Rocks";
         Trigger("Barrier", null, new Vector3(15, 0, -12), 3).tag = "AHurdles";
         GameObject wall = Obj("Wall", null, new Vector3(-15, 0, -12));
-        wall.tag = "AHurdless";
+        wall.tag = "AHurdles";
         Box(wall, new Vector3(6, 6, 2), false);
 
         // Traffic, south: a waypoint car with its trigger child, colours, wheels and stickers; a bus driving on.

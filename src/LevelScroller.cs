@@ -52,7 +52,7 @@ public class LevelScroller : MonoBehaviour
     }
     public void RightMove()
     {
-        if (CurrentIndex >= 0)
+        if (CurrentIndex > 0)
         {
             CurrentIndex--;
             Debug.Log("Right = " + CurrentIndex);

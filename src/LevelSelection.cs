@@ -93,12 +93,11 @@ public class LevelSelection : MonoBehaviour
     }
     public static void SetTotalStarsInEachLevel(int newVal)
     {
-        // Saves only when this run's stars beat the stored count. newVal is added to the old count
-        // and capped at 3. For example, stored 1 plus new 2 gives 3.
+        // Saves only when this run's stars beat the stored count, so the best result is kept,
+        // capped at 3. For example, stored 1 and new 2 gives 2.
         if (UIController.LevelStar > GetTotalStarsInEachLevel(UIController.SelectedLevel))
         {
-            int stars = GetTotalStarsInEachLevel(UIController.SelectedLevel);
-            stars += newVal;
+            int stars = newVal;
             if (stars > 3)
             {
                 stars = 3;

@@ -91,8 +91,8 @@ public class MouseLooking : MonoBehaviour
 																				if (index == i) {				
 																								controllerPositionNext = new Vector2 (t.position.x, Screen.height - t.position.y);
 																								Vector2 tempVect = controllerPositionNext - controllerPositionTemp;
-																								rotationX = rotationXtemp + tempVect.x * sensitivityX * Time.deltaTime;
-																								rotationY = rotationYtemp - dir * tempVect.y * sensitivityY * Time.deltaTime;
+																								rotationX = rotationXtemp + tempVect.x * sensitivityX;
+																								rotationY = rotationYtemp - dir * tempVect.y * sensitivityY;
 																								// The anchor eases 30% toward the finger each frame,
 																								// so a single 100 px jump keeps turning for several
 																								// frames, about 333 px in total.

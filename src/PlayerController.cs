@@ -183,7 +183,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     void OnCollisionEnter(Collision coll)
     {
-        if (coll.gameObject.tag.Equals("AHurdless"))
+        if (coll.gameObject.tag.Equals("AHurdles"))
         {
             progressbarparent.SetActive(false);
             ui_manager.VideoPopUpDelay();
@@ -372,8 +372,8 @@ public class PlayerController : MonoBehaviour
     }
 
     /// <summary>
-    /// Leaving any trigger cancels every pending Invoke on this component and stops the progress
-    /// bar.
+    /// Leaving any trigger stops the progress bar; leaving the pickup ring also cancels every
+    /// pending Invoke on this component.
     /// </summary>
     void OnTriggerExit(Collider coll)
     {
@@ -399,7 +399,6 @@ public class PlayerController : MonoBehaviour
 
         }
 
-        CancelInvoke();
         isprogressbarstart = false;
 
 

@@ -90,7 +90,7 @@ public class ReadData : MonoBehaviour
             {
                 // Entries are filled in feed order. A missing child element makes SelectSingleNode
                 // return null, and the catch then skips every remaining game.
-                if (count < AllGames.Count)
+                if (count < AllGames.Count && count < MoreGamesPanel.Length)
                 {
                     Title[count] = node.SelectSingleNode("Title").InnerText;
                     GameScreenshot[count] = node.SelectSingleNode("GameScreenshot").InnerText;

@@ -62,9 +62,6 @@ public class SoundController : MonoBehaviour
         {
             int rand = Random.Range(0, CrashSoundsList.Length);
             GetComponent<AudioSource>().PlayOneShot(CrashSoundsList[rand], 1);
-            // Setting loop after PlayOneShot only affects the looping clip on the source, not the
-            // one-shot. It stops the current music from repeating.
-            GetComponent<AudioSource>().loop = false;
         }
     }
 
@@ -74,19 +71,19 @@ public class SoundController : MonoBehaviour
         {
             int rand = Random.Range(0, TrafficSoundsList.Length);
             GetComponent<AudioSource>().PlayOneShot(TrafficSoundsList[rand], 1);
-            GetComponent<AudioSource>().loop = false;
         }
     }
 
     /// <summary>
     /// Music methods replace the source's main clip. One-shot effects play over it and leave it
-    /// running.
+    /// running and looping.
     /// </summary>
     public void MenuMusicPlay()
     {
         if (Constants.isMusicOn())
         {
             gameObject.GetComponent<AudioSource>().clip = menu_music_clip;
+            GetComponent<AudioSource>().loop = true;
             GetComponent<AudioSource>().Play();
             print("menu music");
         }
@@ -108,7 +105,6 @@ public class SoundController : MonoBehaviour
         {
             int rand = Random.Range(0, DialogSoundsList.Length);
             GetComponent<AudioSource>().PlayOneShot(DialogSoundsList[rand], 1);
-            GetComponent<AudioSource>().loop = false;
         }
     }
 
@@ -117,6 +113,7 @@ public class SoundController : MonoBehaviour
         if (Constants.isMusicOn())
         {
             gameObject.GetComponent<AudioSource>().clip = ingame_music_clip;
+            GetComponent<AudioSource>().loop = true;
             GetComponent<AudioSource>().Play();
         }
     }
@@ -165,7 +162,6 @@ public class SoundController : MonoBehaviour
         if (Constants.isSoundOn())
         {
             GetComponent<AudioSource>().PlayOneShot(carCrash, 1);
-            GetComponent<AudioSource>().loop = false;
         }
     }
 
@@ -175,8 +171,8 @@ public class SoundController : MonoBehaviour
         {
             gameObject.GetComponent<AudioSource>().clip = level_complete;
             GetComponent<AudioSource>().Play();
-            // loop is cleared after Play, so the jingle plays once, and any later music clip set
-            // on this source will not loop either.
+            // loop is cleared after Play, so the jingle plays once; the menu and in-game music set
+            // it again.
             gameObject.GetComponent<AudioSource>().loop = false;
         }
     }

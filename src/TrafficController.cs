@@ -33,7 +33,8 @@ public class TrafficController : MonoBehaviour
                 soundController.TrafficSound();
             }
             // Contact with the player or another traffic car pauses the movement of this traffic
-            // car.
+            // car and cancels a resume still pending from an earlier exit.
+            CancelInvoke("Delay");
             ho_move.Pause();
         }
         print(" Traffic enter Collider with ....");
@@ -45,8 +46,8 @@ public class TrafficController : MonoBehaviour
         if (coll.gameObject.tag.Equals("Player") || coll.gameObject.tag.Equals("TrafficVehicle"))
         {
             print(" Traffic exit collision with Player");
-            // The car resumes 2 seconds after the other object leaves. Each exit queues its own
-            // Invoke, so several exits in quick succession each call Resume.
+            // The car resumes 2 seconds after the other object leaves, unless something enters
+            // again before then.
             Invoke("Delay", 2);
         }
     }

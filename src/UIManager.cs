@@ -81,6 +81,7 @@ public class UIManager : MonoBehaviour
         isPlayerDieOnce = false;
        }
         isStarCollect = false;
+        UIController.LevelStar = 1;
         RingCrossingCounter = 0;
         // Shows the control-settings popup only on the first play ever, then stores a flag so it
         // never appears again.

@@ -79,6 +79,7 @@ public class GameplayMoreTests
 
         Play.Do("call LevelCompleteUI.NextPressed", "wait 0.2");
         Assert.Equal("160", Go("TotalScore").GetComponent<Text>().text);
+        Assert.True(Play.Find<SoundController>().GetComponent<AudioSource>().loop);
         Assert.True(Play.Find<LevelSelection>().levelList[1].GetComponent<Button>().interactable);
     }
 
@@ -147,8 +148,12 @@ public class GameplayMoreTests
         Play.Do("wait 1");
         Assert.Equal(stopped, car.transform.position.x);
 
-        Play.Do("stick 0 1", "wait 0.5", "stick 0 0", "wait 1.4");
-        Assert.Equal(1, Count(" Traffic exit collision with Player"));
+        // Out and back in within 2 s, landing there: the car stays stopped while the player is there.
+        Play.Do("stick 0 1", "wait 0.5", "stick 0 -1", "wait 0.5", "stick 0 0", "call UIManager.StartFlying false", "wait 2.5");
+        Assert.Equal(stopped, car.transform.position.x);
+
+        Play.Do("call UIManager.StartFlying true", "stick 0 1", "wait 0.5", "stick 0 0", "wait 1.4");
+        Assert.Equal(2, Count(" Traffic exit collision with Player"));
         Assert.Equal(stopped, car.transform.position.x);
         Play.Do("wait 0.5");
         Assert.True(car.transform.position.x > stopped);
@@ -224,7 +229,7 @@ public class GameplayMoreTests
     public void GameOverRunsOnce_ADeathIsRememberedOnReplay_SoNoCompletionStarAndTheBestStarsStay()
     {
         Start(1);
-        PlayerPrefs.SetInt("MissionModeStars_1_1", 2);
+        PlayerPrefs.SetInt("MissionModeStars_1_1", 1);
         // Into the wall south-west of the start; the continue pop-up comes 4 s later and is declined.
         Play.Do("call UIManager.StartFlying true", "stick -1 0", "wait 1.25", "stick 0 -1", "wait 1", "stick 0 0", "wait 4.2",
                 "call CrashPopUP.BackBtn", "call UIManager.GameOver");
@@ -236,13 +241,18 @@ public class GameplayMoreTests
         Play.Do("call GameOverUI.Replay", "wait 0.1", "call UIManager.LevelComplete", "wait 0.1");
         Assert.True(UIManager.isPlayerDieOnce);
         Assert.Equal(1, UIController.LevelStar);
-        Assert.Equal(2, LevelSelection.GetTotalStarsInEachLevel(1));
+        Assert.Equal(1, LevelSelection.GetTotalStarsInEachLevel(1));
 
-        // The menu forgets the death: the next play earns the completion star again.
-        Play.Do("call LevelCompleteUI.NextPressed", "wait 0.1", "call LevelSelection.LevelsClick 1", "scene GamePlay",
-                "call UIManager.LevelComplete", "wait 0.1");
-        Assert.False(UIManager.isPlayerDieOnce);
-        Assert.Equal(2, UIController.LevelStar);
+        // The menu forgets the death: the next play earns the completion star again, and the best
+        // result is kept, not added to the stored one; each play counts its own stars.
+        for (int play = 0; play < 2; play++)
+        {
+            Play.Do("call LevelCompleteUI.NextPressed", "wait 0.1", "call LevelSelection.LevelsClick 1", "scene GamePlay",
+                    "call UIManager.LevelComplete", "wait 0.1");
+            Assert.False(UIManager.isPlayerDieOnce);
+            Assert.Equal(2, UIController.LevelStar);
+            Assert.Equal(2, LevelSelection.GetTotalStarsInEachLevel(1));
+        }
     }
 
     [Fact]

@@ -169,6 +169,7 @@ public class GameplayTests
         Fly("-1 -0.8", 1.3f);
         Assert.True(ui.crashedImg.activeSelf);
         Assert.Contains("[sound] car_crash", Play.Output.ToString());
+        Assert.True(Play.Find<SoundController>().GetComponent<AudioSource>().loop);
         Play.Do("wait 4");
         Assert.True(ui.crashPopUp.activeSelf);
 
@@ -178,6 +179,17 @@ public class GameplayTests
         Play.Do("call CrashPopUP.BackBtn");
         Assert.True(ui.gameOver.activeSelf);
         Assert.False(ui.crashPopUp.activeSelf);
+    }
+
+    [Fact]
+    public void FlyingOutOfAHurdleTriggerStillMutesTheSoundThreeSecondsAfterTheCrash()
+    {
+        UIManager ui = Begin(9);
+        Fly("1 0", 1.25f);
+        Fly("0 -1", 1.5f);
+        Assert.True(ui.crashedImg.activeSelf);
+        Play.Do("wait 2.5");
+        Assert.True(AudioListener.pause);
     }
 
     [Fact]

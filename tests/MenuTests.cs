@@ -193,6 +193,9 @@ public class MenuTests
     {
         Play.ToMainMenu();
         LevelScroller s = Play.Find<LevelScroller>();
+        Play.Do("call LevelScroller.RightMove");
+        Assert.Equal(0, s.CurrentIndex);
+        Assert.Equal((s.MoveLeft[0], s.Scale1), (s.ContentList[0].localPosition, s.ContentList[0].localScale));
         for (int i = 0; i < 5; i++) Play.Do("call LevelScroller.LeftMove");
         Assert.Equal(3, s.CurrentIndex);
         Assert.Equal(s.MoveOut, s.ContentList[2].localPosition);
