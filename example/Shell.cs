@@ -1,4 +1,4 @@
-// The user's side of the start: one typed command at a time drives the running game (DESIGN.md §4).
+// The user's side of the start: one typed command at a time drives the running game.
 using System;
 using System.Globalization;
 using System.IO;

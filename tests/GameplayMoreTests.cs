@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Gameplay jobs J17–J23 (pause, game over and level complete, lucky bonus, pickups, traffic, effects, mini-map).</summary>
+/// <summary>The gameplay jobs of pause, game over and level complete, lucky bonus, pickups, traffic, effects and mini-map.</summary>
 public class GameplayMoreTests
 {
     /// <summary>The menu's way into a level of the first mission mode: a returning player picks it and plays.</summary>
@@ -33,7 +33,7 @@ public class GameplayMoreTests
         Play.Do("call UIManager.StartFlying true", "stick -1 0", "wait 1.25", "stick 0 1", "wait 2.5", "stick 0 0");
 
     [Fact]
-    public void J17_PauseStopsTimeAndSound_ResumeRestores_ReplayReloads_HomeLoadsMenu()
+    public void PauseStopsTimeAndSound_ResumeRestores_ReplayReloads_HomeLoadsMenu()
     {
         Start(1);
         Text timer = Go("TimeText").GetComponent<Text>();
@@ -62,7 +62,7 @@ public class GameplayMoreTests
     }
 
     [Fact]
-    public void J18_LevelCompleteShowsBonusAddsScoreSavesStarsUnlocksNextAndGivesEnergy()
+    public void LevelCompleteShowsBonusAddsScoreSavesStarsUnlocksNextAndGivesEnergy()
     {
         Start(1);
         Assert.Equal(9f, PlayerPrefs.GetFloat("Energy"));
@@ -84,7 +84,7 @@ public class GameplayMoreTests
     }
 
     [Fact]
-    public void J19_LuckyLevelUnlocksTheBonus_TheRewardPaysItsGold_AndTheNextLuckyLevelIsShown()
+    public void LuckyLevelUnlocksTheBonus_TheRewardPaysItsGold_AndTheNextLuckyLevelIsShown()
     {
         ToLevel(2, unlocked: 2);
         Play.Do("call UIManager.LevelComplete", "wait 0.1");
@@ -110,7 +110,7 @@ public class GameplayMoreTests
     }
 
     [Fact]
-    public void J20_PickupsGiveStarEffectAndCount_RingsCountOnce_CircleFadesAndShowsSoldiers()
+    public void PickupsGiveStarEffectAndCount_RingsCountOnce_CircleFadesAndShowsSoldiers()
     {
         Start(1);
         Vector3 starAt = Go("StarTrigger").transform.position;
@@ -132,7 +132,7 @@ public class GameplayMoreTests
     }
 
     [Fact]
-    public void J21_TrafficCarStopsForThePlayerWithItsHornAndDrivesOn2sAfter_ColoursAndWheels()
+    public void TrafficCarStopsForThePlayerWithItsHornAndDrivesOn2sAfter_ColoursAndWheels()
     {
         Start(1);
         GameObject car = Go("TrafficCar");
@@ -161,7 +161,7 @@ public class GameplayMoreTests
     }
 
     [Fact]
-    public void J22_EffectsRagdollGoesLimpOnSpace_PushedOneFliesAndGoes_ShellSoundsAndHits_ScoreTextFades()
+    public void EffectsRagdollGoesLimpOnSpace_PushedOneFliesAndGoes_ShellSoundsAndHits_ScoreTextFades()
     {
         ToLevel(1);
         PlayerPrefs.SetString("Sounds", "True");
@@ -189,7 +189,7 @@ public class GameplayMoreTests
     }
 
     [Fact]
-    public void J23_MiniMapRadiusIsTheSmallerHalfOfItsRect_ArrowTakesTheWorldRotation()
+    public void MiniMapRadiusIsTheSmallerHalfOfItsRect_ArrowTakesTheWorldRotation()
     {
         ToLevel(1);
         Play.Do("call InnerMap.getMapRadius");

@@ -3,7 +3,7 @@ using UnityEngine.SceneManagement;
 using Xunit;
 
 /// <summary>
-/// Jobs J10 to J16 (intro, briefing, countdown, rescue, flying, shooting, crash) and the rules they rest on.
+/// The jobs of the intro, briefing, countdown, rescue, flying, shooting and crash, and the rules they rest on.
 /// Every level starts the rig at (0,0,0); its ring is at (0,0,36), the hospital at (36,0,36), the second task 60 east.
 /// </summary>
 public class GameplayTests
@@ -32,7 +32,7 @@ public class GameplayTests
     static Vector3 Rig => GameObject.Find("PlayerRig").transform.position;
 
     [Fact]
-    public void J10_IntroFiresThreeMissilesWalksTheHeroAndOpensGamePlay()
+    public void IntroFiresThreeMissilesWalksTheHeroAndOpensGamePlay()
     {
         Play.ToMainMenu();
         Play.Do("call UIController.PressedMissionMode 1", "call LevelSelection.LevelsClick 1", "call LevelSelection.PlayBtnClicked",
@@ -67,7 +67,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J11_BriefingTypesTheLevelsTextAtTheFollowObjectAndExitStartsPlay()
+    public void BriefingTypesTheLevelsTextAtTheFollowObjectAndExitStartsPlay()
     {
         PickLevel(12);
         SceneManager.LoadScene("GamePlay");
@@ -89,7 +89,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J12_CountdownReachesZeroThenCrashImageAndFourSecondsLaterTheContinuePopUp()
+    public void CountdownReachesZeroThenCrashImageAndFourSecondsLaterTheContinuePopUp()
     {
         UIManager ui = Begin(3);
         Play.Do("wait 2");
@@ -105,7 +105,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J13_RingPicksUpTheCivilianAndTheHospitalCompletesLevelUpToTen()
+    public void RingPicksUpTheCivilianAndTheHospitalCompletesLevelUpToTen()
     {
         UIManager ui = Begin(4);
         Fly("0 1", 3);
@@ -130,7 +130,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J14_FlyingDrainsStaminaAndARockTakesFiveHealth()
+    public void FlyingDrainsStaminaAndARockTakesFiveHealth()
     {
         UIManager ui = Begin(6);
         Fly("1 0", 1.25f);
@@ -142,7 +142,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J15_ShootingModeTakesTheGunThenControlsAndADragTurnsTheView()
+    public void ShootingModeTakesTheGunThenControlsAndADragTurnsTheView()
     {
         Begin(8);
         PlayerController pc = Player;
@@ -163,7 +163,7 @@ public class GameplayTests
     }
 
     [Fact]
-    public void J16_HurdleCrashOffersContinueWhichGrantsNothingWithoutVideoAndBackIsGameOver()
+    public void HurdleCrashOffersContinueWhichGrantsNothingWithoutVideoAndBackIsGameOver()
     {
         UIManager ui = Begin(9);
         Fly("-1 -0.8", 1.3f);

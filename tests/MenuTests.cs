@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The menu jobs J1-J9, J24 and J25 of JOBS.md, and the rules they rest on.</summary>
+/// <summary>The menu jobs (splash, menu, level selection, loading, shop, energy, options, store, pop-ups, carousel, silent play) and the rules they rest on.</summary>
 public class MenuTests
 {
     static string Log => Play.Output.ToString();
@@ -23,7 +23,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J1_SplashTapsLoadTheMenuOnceWithMusicAndOneKeptSoundController()
+    public void SplashTapsLoadTheMenuOnceWithMusicAndOneKeptSoundController()
     {
         Play.Start();
         SoundController kept = Play.Find<SoundController>();
@@ -40,7 +40,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J2_MenuShowsSavedTotalsAndAMissionModeIsKeptAndRefreshesLevels()
+    public void MenuShowsSavedTotalsAndAMissionModeIsKeptAndRefreshesLevels()
     {
         MenuWith(("TotalCash", 7250), ("TotalScore", 340), ("MissionMode_2", 3));
         UIController ui = Play.Find<UIController>();
@@ -56,7 +56,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J3_LevelSelectionShowsUnlocksStarsObjectivesAndPlaySpendsOneEnergy()
+    public void LevelSelectionShowsUnlocksStarsObjectivesAndPlaySpendsOneEnergy()
     {
         MenuWith(("MissionMode_1", 2), ("MissionModeStars_1_1", 3), ("MissionModeStars_1_2", 1));
         Play.Do("call UIController.PressedMissionMode 1");
@@ -74,7 +74,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J4_LoadingNamesTheLevelFillsAndContinuesToAnimationThenGamePlay()
+    public void LoadingNamesTheLevelFillsAndContinuesToAnimationThenGamePlay()
     {
         MenuWith(("MissionMode_1", 3));
         Play.Do("call UIController.PressedMissionMode 1", "call LevelSelection.LevelsClick 3", "call LevelSelection.PlayBtnClicked", "wait 3.5");
@@ -88,7 +88,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J5_ShopWrapsBuysWithGoldWarnsWithoutSavesTheChoiceAndContinues()
+    public void ShopWrapsBuysWithGoldWarnsWithoutSavesTheChoiceAndContinues()
     {
         MenuWith(("TotalCash", 9000));
         VehicleSelection shop = Play.Find<VehicleSelection>();
@@ -114,7 +114,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J6_NewPlayerHasEnergyAndWithoutItNoVideoAndBillingRefusesUnlimitedEnergy()
+    public void NewPlayerHasEnergyAndWithoutItNoVideoAndBillingRefusesUnlimitedEnergy()
     {
         Play.ToMainMenu();
         Assert.Equal(10f, Energy);
@@ -129,7 +129,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J7_OptionsFollowSavedFlagsStopAndRestartMusicAndSaveTheControlMode()
+    public void OptionsFollowSavedFlagsStopAndRestartMusicAndSaveTheControlMode()
     {
         Play.ToMainMenu();
         OptionsUIController opt = Play.Find<OptionsUIController>();
@@ -149,7 +149,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J8_StoreFromTheShopShowsFallbackPricesRefusesPacksAndBackDestroysOrHides()
+    public void StoreFromTheShopShowsFallbackPricesRefusesPacksAndBackDestroysOrHides()
     {
         Play.ToMainMenu();
         Play.Do("call VehicleSelection.DirectVehicleShow 4", "call VehicleSelection.vehicleBuyBtnClicked",
@@ -168,7 +168,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J9_OneFreeCashPopUpMoreGamesFeedRateExitAndQuit()
+    public void OneFreeCashPopUpMoreGamesFeedRateExitAndQuit()
     {
         Play.ToMainMenu();
         Play.Do("call UIController.FreeCashBtnClicked", "call UIController.FreeCashBtnClicked", "wait 0.1");
@@ -189,7 +189,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J24_CarouselPlacesAndScalesCardsByOffsetWithinBounds()
+    public void CarouselPlacesAndScalesCardsByOffsetWithinBounds()
     {
         Play.ToMainMenu();
         LevelScroller s = Play.Find<LevelScroller>();
@@ -208,7 +208,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void J25_MusicAndEffectsSwitchedOffStaySilentThroughPlay()
+    public void MusicAndEffectsSwitchedOffStaySilentThroughPlay()
     {
         MenuWith(("PlayerFirstTime", 0));
         Play.Do("call OptionsUIController.MusicClicked", "call OptionsUIController.SoundClicked");
