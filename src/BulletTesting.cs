@@ -24,7 +24,7 @@ public class BulletTesting : MonoBehaviour
         {
             timeRate = 0;
 
-            GameObject Clone = Instantiate(Bullet, transform.position, transform.rotation) as GameObject;
+            Instantiate(Bullet, transform.position, transform.rotation);
         }
     }
 }

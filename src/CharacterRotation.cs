@@ -17,12 +17,12 @@ public class CharacterRotation : MonoBehaviour {
 		if (Input.touchCount > 0 && Input.GetTouch (0).phase == TouchPhase.Moved)
 		{
 			Vector2 touchDeltaPosition = Input.GetTouch (0).deltaPosition;
-			transform.Rotate (new Vector3 (0, -1f * touchDeltaPosition.x * speed * (0.8f) * Time.deltaTime, 0)); 
+			transform.Rotate (new Vector3 (0, -1f * touchDeltaPosition.x * speed * 0.8f * Time.deltaTime, 0)); 
 		}
 		else
 		{
 			// Idle spin of 0.1 × speed degrees per second; speed 2 gives 0.2.
-			transform.Rotate (new Vector3 (0, -1f * speed * (0.1f) * Time.deltaTime, 0)); 
+			transform.Rotate (new Vector3 (0, -1f * speed * 0.1f * Time.deltaTime, 0)); 
 		}
 	}
 }

@@ -93,7 +93,7 @@ public class GameStatePanel : MonoBehaviour {
         // index 0 to 2. Only values 1 to 3 grant gold.
         luckyNo = UnityEngine.Random.Range(1, ref_inventorySprites.Length);
         Debug.Log("HELLO "+luckyNo);
-        ref_inventory.GetComponent<Image>().sprite = ref_inventorySprites[luckyNo - 1];
+        ref_inventory.sprite = ref_inventorySprites[luckyNo - 1];
         if (luckyNo==1)
         {
             ref_bonusMsg.text = "You have been awarded with 100 Gold";

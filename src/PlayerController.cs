@@ -197,7 +197,7 @@ public class PlayerController : MonoBehaviour
             }
             // This assumes an object named Sounds is active in the scene; if it isn't, Find
             // returns null and this line throws.
-            GameObject.Find("Sounds").gameObject.SetActive(false);
+            GameObject.Find("Sounds").SetActive(false);
             Invoke("SoundRemoveDelay", 3);
 
         }
@@ -291,7 +291,7 @@ public class PlayerController : MonoBehaviour
         }
         else if(coll.gameObject.tag.Equals("AHurdles"))
         {
-            GameObject.Find("Main Camera").gameObject.GetComponent<VehicleCamera>().enabled = false;
+            GameObject.Find("Main Camera").GetComponent<VehicleCamera>().enabled = false;
             progressbarparent.SetActive(false);
             print("I AM CLLED");
             HurdlesDelay();
@@ -306,11 +306,11 @@ public class PlayerController : MonoBehaviour
 			// below code is showing messgae in difficulty/level depenent way .. 
 			if (UIController.SelectedLevel <= 10) 
 			{
-				ui_manager.DelayPopUpShow ("LevelComplete", 7);;
+				ui_manager.DelayPopUpShow ("LevelComplete", 7);
 			} else if (UIController.SelectedLevel >= 11 && alltaskCompleted) 
 			{
 				
-				ui_manager.DelayPopUpShow ("LevelComplete", 9 );;
+				ui_manager.DelayPopUpShow ("LevelComplete", 9 );
 			} else 
 			{
 				levelManager.currlevel.TaskList[1].SetActive(true);
@@ -661,7 +661,7 @@ public class PlayerController : MonoBehaviour
     /// </summary>
     public void Final_Call()
     {
-        ui_manager.DelayPopUpShow("LevelComplete", 7);;
+        ui_manager.DelayPopUpShow("LevelComplete", 7);
         Invoke("DDelay", 1.5f);
         StartCoroutine(FadeinDelay(1));
         Invoke("SoundRemoveDelay", 8f);

@@ -41,7 +41,7 @@ public class ShellDrop : MonoBehaviour
         }
         if (ParticleHit)
         {
-            GameObject Go = Instantiate(ParticleHit, transform.position, transform.rotation) as GameObject;
+            GameObject Go = Instantiate(ParticleHit, transform.position, transform.rotation);
             // The spawned effect is removed after 3 seconds.
             Destroy(Go, 3f);
         }

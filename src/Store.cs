@@ -39,7 +39,7 @@ public class Store : MonoBehaviour {
             // the price label is built from the fallback, for example 3 gives "3.99$".
             if (goldPack1Info != null)
             {
-                goldPrices [i].text = goldPack1Info.LocalizedPrice.ToString();
+                goldPrices [i].text = goldPack1Info.LocalizedPrice;
             }
             else
             {

@@ -162,9 +162,9 @@ public class UIController : MonoBehaviour
 
 	void PopUpShow(GameObject freeCash)
 	{
-				PopUpObj = Instantiate(freeCash) as GameObject;
+				PopUpObj = Instantiate(freeCash);
 				// worldPositionStays false keeps the prefab's own layout under this canvas.
-				PopUpObj.gameObject.transform.SetParent(this.gameObject.transform,false);
+				PopUpObj.transform.SetParent(this.gameObject.transform,false);
 	}
 		
 

@@ -94,7 +94,7 @@ public class UIManager : MonoBehaviour
     {
         if (PlayerPrefs.GetInt("ControlsPopUpOnceShow", 0) == 0)
         {
-            GameObject tempobj = Instantiate(controlSettings) as GameObject;
+            GameObject tempobj = Instantiate(controlSettings);
             tempobj.transform.SetParent(this.transform,false);
             PlayerPrefs.SetInt("ControlsPopUpOnceShow",1);
         }
@@ -184,7 +184,7 @@ public class UIManager : MonoBehaviour
 
     void InstantiatePopUp(GameObject obj)
     {
-        GameObject tempObj = Instantiate(obj) as GameObject;
+        GameObject tempObj = Instantiate(obj);
         tempObj.transform.SetParent(this.gameObject.transform,false);
     }
 
