@@ -11,8 +11,7 @@ public class BaseUI : MonoBehaviour
 	UIManager uiManager;
 	void OnEnable()
 	{
-		IntegrationManager integrationManager = IntegrationManager.Instance;
-		if (integrationManager != null)
+		if (IntegrationManager.Instance != null)
 		{
 			IntegrationManager.Instance.LogScreen("Pause Screen : Mission Mode : " + UIController.SelectedMissionMode + "Selected Level : " + UIController.SelectedLevel);
 

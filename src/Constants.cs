@@ -7,8 +7,7 @@ public static class Constants
 					/// </summary>
 					public static bool isSoundOn ()   //isSoundOn is a bool function
 					{ 
-									int temp = PlayerPrefs.GetInt ("sound", 0);
-									if (temp == 0) {
+									if (PlayerPrefs.GetInt ("sound", 0) == 0) {
 													return true;
 									}
 									return false;
@@ -16,8 +15,7 @@ public static class Constants
 
 					public static bool isMusicOn ()   
 					{ 
-									int temp = PlayerPrefs.GetInt ("music", 0);
-									if (temp == 0) {
+									if (PlayerPrefs.GetInt ("music", 0) == 0) {
 													return true;
 									}
 									return false;
@@ -37,8 +35,7 @@ public static class Constants
 					}
 
 					public static int GetTotalCash (){
-									int oldCash = PlayerPrefs.GetInt ("TotalCash", 0);
-									return oldCash;
+									return PlayerPrefs.GetInt ("TotalCash", 0);
 					}
 
 					/// <summary>
@@ -70,14 +67,13 @@ public static class Constants
 					}
 
 					public static int GetTotalScore (){
-									int oldCash = PlayerPrefs.GetInt ("TotalScore", 0);
-									return oldCash;
+									return PlayerPrefs.GetInt ("TotalScore", 0);
 					}
 
 					public static void SetTotalScore (int newVal){
-									int oldCash = GetTotalScore ();
-									int newCash = oldCash + newVal;
-									PlayerPrefs.SetInt ("TotalScore", newCash);
+									int oldScore = GetTotalScore ();
+									int newScore = oldScore + newVal;
+									PlayerPrefs.SetInt ("TotalScore", newScore);
 									UpdateMainMenuUI ();
 					}
 
@@ -85,8 +81,7 @@ public static class Constants
 					public static string GetVehicleControl ()
 					{
 									// Defaults to "tilt" when nothing is stored.
-									string val = PlayerPrefs.GetString ("VehicleControl", "tilt");
-									return val;
+									return PlayerPrefs.GetString ("VehicleControl", "tilt");
 					}
 
 

@@ -63,9 +63,7 @@ public class LevelSelection : MonoBehaviour
 
     public static int GetTotalUnlockLevels()
     {
-        int levelsUnlocked =  PlayerPrefs.GetInt("MissionMode_" + UIController.SelectedMissionMode);
-            
-        return levelsUnlocked;
+        return PlayerPrefs.GetInt("MissionMode_" + UIController.SelectedMissionMode);
     }
 
     public static void SetTotalUnlockLevels()
@@ -87,8 +85,7 @@ public class LevelSelection : MonoBehaviour
 
     public static int GetTotalStarsInEachLevel(int levelno)
     {
-        int totalstars = PlayerPrefs.GetInt("MissionModeStars_" + UIController.SelectedMissionMode + "_" + levelno, 0);
-        return totalstars;
+        return PlayerPrefs.GetInt("MissionModeStars_" + UIController.SelectedMissionMode + "_" + levelno, 0);
 
     }
     public static void SetTotalStarsInEachLevel(int newVal)
@@ -147,10 +144,9 @@ public class LevelSelection : MonoBehaviour
             else
                 LocalCounter++;
 
-            totalStars = n+1;
             // Star keys use level numbers starting at 1, so button n reads the stars saved for
             // level n+1.
-            totalStars = GetTotalStarsInEachLevel(totalStars);
+            totalStars = GetTotalStarsInEachLevel(n + 1);
             for (int s = 0; s < totalStars; s++)
             {
                 levelwiseStars[n].totalStar[s].SetActive(true);

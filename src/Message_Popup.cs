@@ -73,117 +73,97 @@ public class Message_Popup : MonoBehaviour
         // their existing text.
         if (UIController.SelectedLevel == 1)
         {
-            string Title1 = "Level # 1", Title2 = "Some Civilians have Under Attack of terrorist, get injured, go and kill the terrorists and rescue Civiliains", Title3 = "Follow the Arrow";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 1", "Some Civilians have Under Attack of terrorist, get injured, go and kill the terrorists and rescue Civiliains", "Follow the Arrow");
         }
         else if (UIController.SelectedLevel == 2)
         {
-             string  Title1 = "Level # 2",  Title2 = "Police heli is under attack and Some of Civilain have Injured, Find where it take place and Rescue them", Title3 = "To Find Follow the Arrow";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 2", "Police heli is under attack and Some of Civilain have Injured, Find where it take place and Rescue them", "To Find Follow the Arrow");
         }
         else if (UIController.SelectedLevel == 3)
         {
-             string  Title1 = "Level # 3",  Title2 = "Some Civilians have Serious Attack of terrorists, get injured, go and rescue them", Title3 = "Be Quick Time is Limited";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 3", "Some Civilians have Serious Attack of terrorists, get injured, go and rescue them", "Be Quick Time is Limited");
         }
         else if (UIController.SelectedLevel == 4)
         {
-            string  Title1 = "Level # 4",  Title2 = "Heavy loaded Truck Get Attack under the, Find It out and Rescue the Injured Drive to Hospital", Title3 = "Arrow Will Guied you to find the accident place";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 4", "Heavy loaded Truck Get Attack under the, Find It out and Rescue the Injured Drive to Hospital", "Arrow Will Guied you to find the accident place");
         }
         else if (UIController.SelectedLevel == 5)
         {
-            string Title1 = "Level # 5", Title2 = "Some Civilians Are Shooted by Terrorist find where they get shoot and make sure to provide Instant Rescue", Title3 = "Time Is too short, civilian are in critical condition";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 5", "Some Civilians Are Shooted by Terrorist find where they get shoot and make sure to provide Instant Rescue", "Time Is too short, civilian are in critical condition");
         }
         else if (UIController.SelectedLevel == 6)
         {
-            string Title1 = "Level # 6", Title2 = "Private heli got Accident at toop roof And Some of Civilain have Injured, Find where it takeplace and Rescue them", Title3 = "To Find Follow the Arrow";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 6", "Private heli got Accident at toop roof And Some of Civilain have Injured, Find where it takeplace and Rescue them", "To Find Follow the Arrow");
 
         }
         else if (UIController.SelectedLevel == 7)
         {
-            string Title1 = "Level # 7", Title2 = "oil tanker has accident with car and Some terrorists come to attack some injuries are happend so, go and Rescue to them to hospital", Title3 = "Arrow will Address you to the place of accident";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 7", "oil tanker has accident with car and Some terrorists come to attack some injuries are happend so, go and Rescue to them to hospital", "Arrow will Address you to the place of accident");
 
         }
         else if (UIController.SelectedLevel == 8)
         {
-            string Title1 = "Level # 8", Title2 = "School bus has Under attack of terrorist when going to drop the student, hurry up and go to rescue the student at the accident place", Title3 = "Make Sure you r sharp at the accident place";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 8", "School bus has Under attack of terrorist when going to drop the student, hurry up and go to rescue the student at the accident place", "Make Sure you r sharp at the accident place");
 
         }
         else if (UIController.SelectedLevel == 9)
         {
-            string Title1 = "Level # 9", Title2 = "Private heli got Accident at toop roof And Some of Civilain have Injured, Find where it takeplace and Rescue them", Title3 = "To Find Follow the Arrow";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 9", "Private heli got Accident at toop roof And Some of Civilain have Injured, Find where it takeplace and Rescue them", "To Find Follow the Arrow");
 
         }
         else if (UIController.SelectedLevel == 10)
         {
-            string Title1 = "Level # 10", Title2 = "Some Civilians Are Shooted by Terrorist find where they get shoot and make sure to provide Instant Rescue", Title3 = "Time Is too short, civilian are in critical condition";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 10", "Some Civilians Are Shooted by Terrorist find where they get shoot and make sure to provide Instant Rescue", "Time Is too short, civilian are in critical condition");
         }
         else if (UIController.SelectedLevel == 11)
         {
-            string Title1 = "Level # 11", Title2 = "Some Civilians have Car Accident and heli Accident , get injured, go and rescue them", Title3 = "Time Is too short, civilian are in critical condition";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 11", "Some Civilians have Car Accident and heli Accident , get injured, go and rescue them", "Time Is too short, civilian are in critical condition");
 
         }
         else if (UIController.SelectedLevel == 12)
         {
-            string Title1 = "Level # 12", Title2 = "Private heli got Accident And Some of Civilain have Injured, Find where it take place and Rescue them", Title3 = "Time Is too short, civilian are in critical condition";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 12", "Private heli got Accident And Some of Civilain have Injured, Find where it take place and Rescue them", "Time Is too short, civilian are in critical condition");
 
         }
 
         else if (UIController.SelectedLevel == 13)
         {
-            string Title1 = "Level # 13", Title2 = "Some Civilians have Serious Accident, get injured, go and rescue them", Title3 = "Time Is too short, civilian are in critical condition";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 13", "Some Civilians have Serious Accident, get injured, go and rescue them", "Time Is too short, civilian are in critical condition");
 
         }
         else if (UIController.SelectedLevel == 14)
         {
-            string Title1 = "Level # 14", Title2 = "Heavy loaded Truck Get Accident, Find It out and Rescue the Injured Drive to Hospital", Title3 = "Time Is too short, civilian are in critical condition";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 14", "Heavy loaded Truck Get Accident, Find It out and Rescue the Injured Drive to Hospital", "Time Is too short, civilian are in critical condition");
         }
 
         else if (UIController.SelectedLevel == 15)
         {
-            string Title1 = "Level # 15", Title2 = "Some Civilians Are Shooted by Terrorist find where they get shoot and make sure to provide Instant Rescue", Title3 = "Time Is too short, civilian are in critical condition";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 15", "Some Civilians Are Shooted by Terrorist find where they get shoot and make sure to provide Instant Rescue", "Time Is too short, civilian are in critical condition");
 
         }
         else if (UIController.SelectedLevel == 16)
         {
-            string Title1 = "Level # 16", Title2 = "rivate heli got Accident at toop roof And Some of Civilain have Injured, Find where it takeplace and Rescue them", Title3 = "Time Is too short, civilian are in critical condition";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 16", "rivate heli got Accident at toop roof And Some of Civilain have Injured, Find where it takeplace and Rescue them", "Time Is too short, civilian are in critical condition");
 
         }
         else if (UIController.SelectedLevel == 17)
         {
-            string Title1 = "Level # 17", Title2 = "Some Civilians Are Shooted by Terrorist find where they get shoot and make sure to provide Instant Rescue", Title3 = "Time Is too short, civilian are in critical condition";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 17", "Some Civilians Are Shooted by Terrorist find where they get shoot and make sure to provide Instant Rescue", "Time Is too short, civilian are in critical condition");
 
         }
         else if (UIController.SelectedLevel == 18)
         {
-            string Title1 = "Level # 18", Title2 = "School bus has Accident when going to drop the student, hurry up and go to rescue the student at the accident place", Title3 = "Time Is too short, civilian are in critical condition";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 18", "School bus has Accident when going to drop the student, hurry up and go to rescue the student at the accident place", "Time Is too short, civilian are in critical condition");
 
         }
         else if (UIController.SelectedLevel == 19)
         {
-            string Title1 = "Level # 19", Title2 = "Private heli got Accident at toop roof And Some of Civilain have Injured, Find where it takeplace and Rescue them", Title3 = "Time Is too short, civilian are in critical condition";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 19", "Private heli got Accident at toop roof And Some of Civilain have Injured, Find where it takeplace and Rescue them", "Time Is too short, civilian are in critical condition");
 
         }
         else if (UIController.SelectedLevel == 20)
         {
-            string Title1 = "Level # 20", Title2 = "Some Civilians Are Shooted by Terrorist find where they get shoot and make sure to provide Instant Rescue", Title3 = "Time Is too short, civilian are in critical condition";
-            DisplayMessage(Title1, Title2, Title3);
+            DisplayMessage("Level # 20", "Some Civilians Are Shooted by Terrorist find where they get shoot and make sure to provide Instant Rescue", "Time Is too short, civilian are in critical condition");
 
         }
     }

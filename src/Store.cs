@@ -27,19 +27,19 @@ public class Store : MonoBehaviour {
     {
         print("server values");
         // -----Store-----
-        GoogleProductTemplate goldPack1Info;
+        GoogleProductTemplate goldPackInfo;
         // goldPrices and PriceVales are indexed in step with the consumable list, so all three
         // must stay the same length and order.
         for (int i = 0; i < IntegrationManager.Instance.inappsManager.Consumable.Length; i++)
         {
-            goldPack1Info =
+            goldPackInfo =
             AndroidInAppPurchaseManager.Client.Inventory.GetProductDetails(IntegrationManager.Instance.inappsManager.Consumable [i].BundleID);
             
             // The product details are null while the store inventory has not loaded. In that case
             // the price label is built from the fallback, for example 3 gives "3.99$".
-            if (goldPack1Info != null)
+            if (goldPackInfo != null)
             {
-                goldPrices [i].text = goldPack1Info.LocalizedPrice;
+                goldPrices [i].text = goldPackInfo.LocalizedPrice;
             }
             else
             {
