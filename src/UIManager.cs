@@ -309,8 +309,8 @@ public class UIManager : MonoBehaviour
     public void Decreasehealth(float amount)
     {
         currentHealth = currentHealth - amount;
-        // Health is assumed to be out of 100; for example 70 health gives a fill of 0.7.
-        healthImage.fillAmount = currentHealth / 100f;
+        // The bar shows the share of playerHealth left; for example 70 of 100 gives a fill of 0.7.
+        healthImage.fillAmount = currentHealth / playerHealth;
 
 		// Image.fillAmount is clamped to 0..1, so a negative health value still triggers at 0.
 		if (healthImage.fillAmount <= 0) {
